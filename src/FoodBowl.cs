@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class FoodBowl : Interactable {
+
+	public Food SelectedFood;
+
+	public override void Action(){
+		UIGameplayController.Instance.ShowFood();
+	}
+}

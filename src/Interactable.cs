@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Interactable : MonoBehaviour {
+
+	public virtual void Action(){
+		Debug.Log ("Interaction with : " + name);
+	}
+}

@@ -1,0 +1,285 @@
+using UnityEngine;
+using UnityEngine.Advertisements;
+using System;
+
+public class SEC_AdManager : MonoBehaviour {
+
+	public static SEC_AdManager Instance;
+	
+	#region SEC_Ad_Availability
+
+	public bool AdAvailableContinue = false ;
+	public bool AdAvailableFreeMoney = false ;
+
+	#endregion
+
+	int AdEveryXRetries = 5;
+
+	void CheckAdAvailability()
+	{
+
+
+	if ( GameManager.Instance.Retrying )
+	{
+
+	AdAvailableContinue = true ;
+
+	}else
+	{
+
+	AdAvailableContinue = false ;
+
+	}
+
+
+	AdAvailableFreeMoney = true ;
+
+	}
+
+	void Awake () {
+		
+		if (Instance != null) {
+			GameObject.Destroy (this.gameObject);
+		} else {
+			GameObject.DontDestroyOnLoad (this.gameObject);
+			Instance = this;
+		}
+		
+	}
+	
+
+	void Start () 
+	{
+
+	AdEveryXRetries = GameConstants.Instance.UnityAdsEveryXRetries ;
+
+	}
+	
+	
+
+	public void ShowAd(Action callback = null) {
+
+	bool ShowUnityAd = true ;
+
+	if ( GameConstants.Instance.UnityAdsOnlyOnce )
+	{
+
+	if ( PlayerPrefs.GetInt("UnityAdCount", 0 ) < 1 )
+	{
+	PlayerPrefs.SetInt("UnityAdCount", 1 );
+	}else
+	{
+	ShowUnityAd = false ; 
+	}
+
+	}
+
+
+	
+	if (PlayerPrefs.GetInt ("UnityAdCount", 0) % AdEveryXRetries != 0 || !ShowUnityAd ) {
+	
+	//Could launch VidCoin if you set it to always be available
+		
+		if ( callback != null )
+		callback();
+		
+	} else {
+		
+		#if UNITY_ANDROID
+		
+		if (Advertisement.isShowing) return;
+		if (!Advertisement.isInitialized) 
+		{ Advertisement.Initialize(GameConstants.Instance.UnityAdsGameId_Android, EnableTestAds); }
+
+
+		if (Advertisement.isReady()) {
+			
+			ShowOptions options = new ShowOptions();
+			options.pause = true;
+			options.resultCallback = (result) => { 
+
+
+				if ( GameConstants.Instance.VidCoinRewardAmount > 0 ){
+
+				//CHECK AD AVAILABILITY
+				bool AdOK = Advertisement.isShowing ;
+
+				if ( AdOK )
+				{
+                UserManager.Instance.AddSECCoins( GameConstants.Instance.VidCoinRewardAmount );
+				}
+
+				UIController.Instance.ShowRewardPanel();
+
+				}
+
+				if ( callback != null )
+				callback() ;
+				
+			};
+			
+			Advertisement.Show(null, options);
+			
+			
+		}
+		
+		#endif
+
+		#if UNITY_IOS
+
+		if (Advertisement.isShowing) return;
+		if (!Advertisement.isInitialized) 
+		{ Advertisement.Initialize(GameConstants.Instance.UnityAdsGameId_IOS, EnableTestAds); }
+
+
+		if (Advertisement.isReady()) {
+			
+			ShowOptions options = new ShowOptions();
+			options.pause = true;
+			options.resultCallback = (result) => { 
+
+
+				if ( GameConstants.Instance.VidCoinRewardAmount > 0 ){
+
+				//CHECK AD AVAILABILITY
+				bool AdOK = Advertisement.isShowing ;
+
+				if ( AdOK )
+				{
+                UserManager.Instance.AddSECCoins( GameConstants.Instance.VidCoinRewardAmount );
+				}
+
+				UIController.Instance.ShowRewardPanel();
+
+				}
+
+				if ( callback != null )
+				callback() ;
+				
+			};
+			
+			Advertisement.Show(null, options);
+			
+			
+		}
+		#endif
+	}
+	}
+	#region ShowAd
+	public void ShowAdForVirtualMoney( Action actionCallBack = null ) 
+	{
+		
+		
+	
+		if ( GameConstants.Instance.UseVidCoin )
+		{
+					if ( ShopItemController.Instance != null )
+					ShopItemController.Instance.LoadCurentBuySection();
+		}else
+	    {
+		ShowAdUnity( actionCallBack ) ;
+		}
+
+	}
+	
+	
+	public bool ShowAdForContinue( Action callback = null ) 
+	{
+
+
+		bool flagCancel = false ;
+		 
+	
+		if ( GameConstants.Instance.UseVidCoin )
+		{
+				{
+						if ( callback != null )
+						callback() ;
+				}
+			
+		}else
+	    {
+
+			ShowAdUnity( callback ) ;
+
+		}
+			
+
+		
+
+		return flagCancel ;
+		
+
+	}
+	
+
+	
+
+
+	
+	#endregion
+	
+	
+	public void ShowAdUnity( Action callback = null) {
+		
+		
+		#if UNITY_ANDROID
+
+		if (Advertisement.isShowing) return;
+		if (!Advertisement.isInitialized) 
+			{ Advertisement.Initialize(GameConstants.Instance.UnityAdsGameId_Android, EnableTestAds); }
+		
+		
+		if (Advertisement.isReady()) {
+			ShowOptions options = new ShowOptions();
+			options.pause = true;
+			options.resultCallback = (result) => { 
+				if ( callback != null )
+				callback() ;
+ 
+			};
+			
+			Advertisement.Show(null, options);
+			
+			
+		}
+			#endif
+
+		#if UNITY_IOS
+		
+		if (Advertisement.isShowing) return;
+		if (!Advertisement.isInitialized) 
+		{ Advertisement.Initialize(GameConstants.Instance.UnityAdsGameId_IOS , EnableTestAds); }
+		
+		
+		if (Advertisement.isReady()) {
+			ShowOptions options = new ShowOptions();
+			options.pause = true;
+			options.resultCallback = (result) => { 
+				
+				
+				if ( callback != null )
+				callback() ;
+				
+			};
+			
+			Advertisement.Show(null, options);
+			
+			
+		}
+		
+		#endif
+
+
+		
+	}	
+
+	#region TEST_ADS
+	#if DEBUG
+	const bool	EnableTestAds		= false;
+	#else
+	const bool	EnableTestAds		= false;
+	#endif
+	#endregion
+
+}

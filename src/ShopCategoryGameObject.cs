@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ShopCategoryGameObject : MonoBehaviour 
+{
+	public int Category;
+}

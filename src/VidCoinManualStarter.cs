@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class VidCoinManualStarter : MonoBehaviour 
+{
+
+	void Start () 
+	{
+		if (GameConstants.Instance.UseVidCoin)
+		{
+			if (!string.IsNullOrEmpty(GameConstants.Instance.VidCoinGameId))
+			{
+
+				VidCoin.StartWithGameId(GameConstants.Instance.VidCoinGameId);
+			}else{
+				Debug.LogError("[VidCoinManualStarter] Can't start VidCoin because no GameId is set in GameConstants");
+			}
+		}
+	}
+}

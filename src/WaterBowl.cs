@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class WaterBowl : Interactable {
+
+	public override void Action()
+	{
+		UIGameplayController.Instance.ShowDrink();
+	}
+}
