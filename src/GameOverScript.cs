@@ -12,6 +12,7 @@ public class GameOverScript : MonoBehaviour {
 
 	void Start(){
 		shopPanel = GameObject.Find ("Panel Shop");
+		shop = shopPanel.GetComponent<RectTransform>();
 	}
 
 

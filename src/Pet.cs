@@ -273,7 +273,7 @@ public class Pet : ContinuousInteractable
 				//Sound
 				SoundManager.Instance.PlayInLoop(Caresse);
 
-				InvokeRepeating ("AddFunFomrCaresse", 0.2f, 0.2f);
+				InvokeRepeating ("AddFunFromCaresse", 0.2f, 0.2f);
 
 				m_FunParticle.loop = true;
 				if (!m_FunParticle.isPlaying)

@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine.Advertisements;
 
-public class SEC_AdManager : MonoBehaviour {
-    public static SEC_AdManager Instance;
+public partial class SEC_AdManager : MonoBehaviour {
 
     public enum Reward { VIRTUALMONEY, RETRY, TRIALPREMIUM };
 
@@ -20,10 +19,6 @@ public class SEC_AdManager : MonoBehaviour {
         return (Advertisement.isReady()) || m_AdAvailableContinue; // Highly important to add UnityAds availability here, for instant response times
     } }
 
-    void Awake() {
-        Instance = this;
-    }
-
 	// Use this for initialization
 	void Start () {
         VidCoin.OnDidValidateView.Clear();
@@ -33,6 +28,7 @@ public class SEC_AdManager : MonoBehaviour {
         VidCoin.OnDidValidateView.Add(OnDidValidateViewDelegate);
         VidCoin.OnViewDidDisappear.Add(OnViewDidDisappear);
         VidCoin.OnCampaignsUpdate.Add(OnCampaignsUpdate);
+        AdEveryXRetries = GameConstants.Instance.UnityAdsEveryXRetries;
 	}
     #region VidCoin Ads
 

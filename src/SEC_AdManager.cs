@@ -2,14 +2,12 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using System;
 
-public class SEC_AdManager : MonoBehaviour {
+public partial class SEC_AdManager : MonoBehaviour {
 
 	public static SEC_AdManager Instance;
 	
 	#region SEC_Ad_Availability
 
-	public bool AdAvailableContinue = false ;
-	public bool AdAvailableFreeMoney = false ;
 
 	#endregion
 
@@ -22,17 +20,17 @@ public class SEC_AdManager : MonoBehaviour {
 	if ( GameManager.Instance.Retrying )
 	{
 
-	AdAvailableContinue = true ;
+	m_AdAvailableContinue = true ;
 
 	}else
 	{
 
-	AdAvailableContinue = false ;
+	m_AdAvailableContinue = false ;
 
 	}
 
 
-	AdAvailableFreeMoney = true ;
+	m_AdAvailableFreeMoney = true ;
 
 	}
 
@@ -48,12 +46,6 @@ public class SEC_AdManager : MonoBehaviour {
 	}
 	
 
-	void Start () 
-	{
-
-	AdEveryXRetries = GameConstants.Instance.UnityAdsEveryXRetries ;
-
-	}
 	
 	
 
@@ -173,8 +165,7 @@ public class SEC_AdManager : MonoBehaviour {
 	
 		if ( GameConstants.Instance.UseVidCoin )
 		{
-					if ( ShopItemController.Instance != null )
-					ShopItemController.Instance.LoadCurentBuySection();
+					UIGameplayController.Instance.ShowIAP();
 		}else
 	    {
 		ShowAdUnity( actionCallBack ) ;

@@ -18,7 +18,8 @@ public class ToggleButton : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		DisplayState(GetStartingValue());
+		IsOn = GetStartingValue();
+		DisplayState(IsOn);
 	}
 	
 	// Update is called once per frame

@@ -4,11 +4,11 @@ public class ToggleNotification : ToggleButton
 {
 	protected override void Action(bool isOn)
 	{
-		UserConfig.SetVibration(isOn);
+		UserConfig.SetNotification(isOn);
 	}
 	
 	protected override bool GetStartingValue()
 	{
-		return UserConfig.Vibration;
+		return UserConfig.Notification;
 	}
 }

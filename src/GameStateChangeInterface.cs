@@ -1,0 +1,4 @@
+public interface GameStateChangeInterface
+{
+	void OnGameOver();
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SC_Selector_CatColor : SC_Selector {
+
+	public int ColorIndex;
+}

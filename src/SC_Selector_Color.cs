@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SC_Selector_Color : SC_Selector {
+
+	public Color ItemColor;
+}
