@@ -28,7 +28,10 @@ public static class MenuScene
 		Toggle<ToggleAmbiantSound>(settings, "Ambient Sound", "Ambient sound");
 		Toggle<ToggleVibration>(settings, "Vibration", "Vibration");
 		Toggle<ToggleNotification>(settings, "Notifications", "Notifications");
-		Toggle<ToggleFacebookConnect>(settings, "Facebook", "Facebook");
+		// Its "on" state offers to connect.
+		ToggleFacebookConnect facebook = Toggle<ToggleFacebookConnect>(settings, "Facebook", "Facebook");
+		facebook.TextON = "Facebook: connect";
+		facebook.TextOFF = "Facebook: log out";
 		Scene.Button("Back", settings.transform, "Back", "Retour");
 
 		GameObject warning = Scene.Ui("Warning Facebook Panel", canvas);
