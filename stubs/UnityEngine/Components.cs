@@ -46,11 +46,9 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		public Texture2D texture { get; private set; }
-
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
-			return new Sprite { texture = texture, name = texture.name };
+			return new Sprite { name = texture.name };
 		}
 	}
 
@@ -185,7 +183,7 @@ namespace UnityEngine
 		public void Play() { isPlaying = true; }
 	}
 
-	/// <summary>Keeps what plays: the looping clip and the last one-shot.</summary>
+	/// <summary>Keeps what plays: the clip it plays and whether it plays.</summary>
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
@@ -193,13 +191,12 @@ namespace UnityEngine
 		public float pitch = 1, volume = 1;
 
 		public bool isPlaying { get; private set; }
-		public AudioClip lastOneShot { get; private set; }
 
 		public void Play() { isPlaying = true; }
 
 		public void Stop() { isPlaying = false; }
 
-		public void PlayOneShot(AudioClip clip) { lastOneShot = clip; }
+		public void PlayOneShot(AudioClip clip) { }
 	}
 
 	public class ParticleSystem : Component

@@ -231,10 +231,6 @@ namespace UnityEngine
 
 		public Transform root { get { return m_Parent == null ? this : m_Parent.root; } }
 
-		public int childCount { get { return children.Count; } }
-
-		public Transform GetChild(int index) { return children[index]; }
-
 		public Vector3 lossyScale
 		{
 			get { return m_Parent == null ? localScale : Vector3.Scale(m_Parent.lossyScale, localScale); }
