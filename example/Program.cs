@@ -143,18 +143,16 @@ public static class Host
 			{
 				MethodInfo m = c.GetType().GetMethods().FirstOrDefault(x => x.Name == words[methodAt] && x.GetParameters().Length == args.Length);
 				if (m == null) continue;
+				object[] values;
 				try
 				{
-					m.Invoke(c, m.GetParameters().Select((p, i) => Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray());
-				}
-				catch (TargetInvocationException e)
-				{
-					Debug.LogError(e.InnerException.GetType().Name + ": " + e.InnerException.Message + "\n" + e.InnerException.StackTrace);
+					values = m.GetParameters().Select((p, i) => Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
 				}
 				catch (FormatException)
 				{
 					return false;
 				}
+				Player.Guard(() => m.Invoke(c, values));
 				Player.Frame();
 				return true;
 			}

@@ -7,6 +7,14 @@ public class MenuTests : GameTest
 {
 	static readonly string[] Toggles = { "Sound Effects", "Ambient Sound", "Vibration", "Notifications", "Facebook" };
 
+	/// <summary>Opens the settings and clicks each toggle once; the log holds what the clicks did.</summary>
+	void ClickEveryToggle()
+	{
+		Play("press UIController ShowSettingsPanel");
+		Log();
+		foreach (string toggle in Toggles) Play("press Settings Panel/" + toggle + " OnClick");
+	}
+
 	[Fact]
 	public void TitleShowsTheGameNameAndLabelsFollowTheLanguage()
 	{
@@ -30,9 +38,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void SettingsTogglesStoreTheirSettingsAndReadThemBackAfterARestart()
 	{
-		Play("press UIController ShowSettingsPanel");
-		Log();
-		foreach (string toggle in Toggles) Play("press Settings Panel/" + toggle + " OnClick");
+		ClickEveryToggle();
 		string log = Log();
 		Assert.DoesNotContain("[Handheld] Vibrate", log);
 		Assert.Contains("[SPFacebook] Login", log);
@@ -56,12 +62,9 @@ public class MenuTests : GameTest
 	[Fact]
 	public void TogglesTurnedBackOnActAgainAndFacebookDisconnects()
 	{
-		Play("press UIController ShowSettingsPanel");
-		foreach (string toggle in Toggles) Play("press Settings Panel/" + toggle + " OnClick");
+		ClickEveryToggle();
 		Restart();
-		Play("press UIController ShowSettingsPanel");
-		Log();
-		foreach (string toggle in Toggles) Play("press Settings Panel/" + toggle + " OnClick");
+		ClickEveryToggle();
 		string log = Log();
 		Assert.Contains("with source and clip : Confirm", log);
 		Assert.Contains("[Handheld] Vibrate", log);

@@ -437,15 +437,20 @@ namespace UnityEngine
 			}
 		}
 
+		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
+
+		// Looked up once a type: the most derived declaration wins, public or private.
 		static MethodInfo Find(Type type, string method, int parameters)
 		{
-			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+			MethodInfo found;
+			if (methods.TryGetValue((type, method, parameters), out found)) return found;
+			for (Type t = type; found == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 			{
-				MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+				found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
 					.FirstOrDefault(x => x.Name == method && x.GetParameters().Length == parameters);
-				if (m != null) return m;
 			}
-			return null;
+			methods[(type, method, parameters)] = found;
+			return found;
 		}
 
 		static void Send(MonoBehaviour b, string message, params object[] args)
@@ -454,8 +459,8 @@ namespace UnityEngine
 			if (m != null) Guard(() => m.Invoke(b, args));
 		}
 
-		// Like the engine, an exception in a script is logged and the frame goes on.
-		static void Guard(Action action)
+		/// <summary>Runs a script call as the engine does: an exception is logged and play goes on.</summary>
+		public static void Guard(Action action)
 		{
 			try
 			{
