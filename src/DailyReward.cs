@@ -73,7 +73,7 @@ public class DailyReward : MonoBehaviour
 			// Not the same year, can be superior to 1
 			if (DateTime.Now.DayOfYear == 1) {
 				// We suppose that 1 is minimum
-				if(LastRewardDate.DayOfYear == 365 || LastRewardDate.DayOfYear == 366){
+				if(LastRewardDate.Date == DateTime.Now.Date.AddDays(-1)){
 					
 					total = 1;
 				}else{
@@ -101,7 +101,7 @@ public class DailyReward : MonoBehaviour
 			// Not the same year, can be superior to 1
 			if (DateTime.Now.DayOfYear == 1) {
 				// We suppose that 1 is minimum
-				if(LastScreenshotRewardDate.DayOfYear == 365 || LastScreenshotRewardDate.DayOfYear == 366){
+				if(LastScreenshotRewardDate.Date == DateTime.Now.Date.AddDays(-1)){
 					
 					total = 1;
 				}else{

@@ -112,9 +112,11 @@ public static GameManager Instance;
 
 
 
+			if ( panelSuccess != null )
 			panelSuccess.transform.localPosition = new Vector2( 0,0) ;
 			panelHud.SetActive( false ) ;
 
+			if ( successAnimation != null )
 			successAnimation.SetTrigger( "Trigger" );
 
 
@@ -221,13 +223,13 @@ public static GameManager Instance;
 
 			//FACEBOOK
 			if ( SA_Singleton<SPFacebook>.instance != null )
-			if ( SA_Singleton<SPFacebook>.instance.IsInited ){
+			if ( SA_Singleton<SPFacebook>.instance.IsInited && PlayerPrefs.GetInt("Highscore_Submitted_Facebook" , -1 ) == 1 ){
 				FacebookFeaturesManager.Instance.SubmitScore( m_CurrentScore ) ;
 			}
 			
 			
 			//GOOGLE GAME SERVICE
-		    if (GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED) {
+		    if (GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED && PlayerPrefs.GetInt("Highscore_Submitted_GameCenter" , -1 ) == 1) {
 				
 				GooglePlayManager.ActionScoreSubmited += OnScoreSubmited;
 				SA_Singleton<GooglePlayManager>.instance.SubmitScoreById( GameConstants.Instance.LeaderboardId_Android , m_CurrentScore );
@@ -346,7 +348,7 @@ public static GameManager Instance;
 		{
 			
 			Debug.LogError("[GameManager] Can't retry because current game is already a retry");
-			
+			return ;
 		}
         
    		int LevelId = 0 ;

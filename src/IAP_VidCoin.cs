@@ -17,6 +17,10 @@ public class IAP_VidCoin : InAppPurchase {
         VidCoin.OnCampaignsUpdate.Add(UpdateButtonState);
     }
 
+    void OnDestroy() {
+        VidCoin.OnCampaignsUpdate.Remove(UpdateButtonState);
+    }
+
     //Overload Update Price Display
     protected void UpdatePriceDisplay() {
         string price = "FREE!";

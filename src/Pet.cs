@@ -74,7 +74,7 @@ public class Pet : ContinuousInteractable
 				InvokeRepeating("PlayEmotionSound", 2.5f, 5);
 		}
 
-		bool lastExpressionIsSad;
+		bool? lastExpressionIsSad;
 		private void Update()
 		{
 			if(Input.GetKeyDown(KeyCode.C))
@@ -264,6 +264,7 @@ public class Pet : ContinuousInteractable
 
 		public void StartCaresse()
 		{
+				if (m_Animator.GetBool("Caresse")) return;
 				StopRunning();
 				StopWalking();
 				StopSleeping();
@@ -392,7 +393,7 @@ public class Pet : ContinuousInteractable
 		/// </summary>
 		public void SetHappyExpression()
 		{
-			lastExpressionIsSad = !lastExpressionIsSad;
+			lastExpressionIsSad = null;
 			foreach(GameObject g in NormalExpression)
 			{
 				g.SetActive(false);
@@ -660,7 +661,7 @@ public class Pet : ContinuousInteractable
 			obj.AddField("CurrentFoodLevel", CurrentFoodLevel);
 			obj.AddField("CurrentFunLevel", CurrentFunLevel);
 			obj.AddField("CurrentWaterLevel", CurrentWaterLevel);
-			obj.AddField("Level", 7);
+			obj.AddField("Level", PetLevel);
 			obj.AddField("ColorIndex", ColorIndex);
 			
 			Debug.Log("JSON Result : " + obj.ToString(true));

@@ -68,7 +68,7 @@ public partial class SEC_AdManager : MonoBehaviour {
 
 
 	
-	if (PlayerPrefs.GetInt ("UnityAdCount", 0) % AdEveryXRetries != 0 || !ShowUnityAd ) {
+	if ( ( !GameConstants.Instance.UnityAdsOnlyOnce && PlayerPrefs.GetInt ("UnityAdCount", 0) % AdEveryXRetries != 0 ) || !ShowUnityAd ) {
 	
 	//Could launch VidCoin if you set it to always be available
 		
@@ -79,7 +79,7 @@ public partial class SEC_AdManager : MonoBehaviour {
 		
 		#if UNITY_ANDROID
 		
-		if (Advertisement.isShowing) return;
+		if (Advertisement.isShowing) { if ( callback != null ) callback() ; return; }
 		if (!Advertisement.isInitialized) 
 		{ Advertisement.Initialize(GameConstants.Instance.UnityAdsGameId_Android, EnableTestAds); }
 
@@ -93,8 +93,8 @@ public partial class SEC_AdManager : MonoBehaviour {
 
 				if ( GameConstants.Instance.VidCoinRewardAmount > 0 ){
 
-				//CHECK AD AVAILABILITY
-				bool AdOK = Advertisement.isShowing ;
+				//CHECK AD WAS WATCHED TO THE END
+				bool AdOK = result == ShowResult.Finished ;
 
 				if ( AdOK )
 				{
@@ -113,13 +113,13 @@ public partial class SEC_AdManager : MonoBehaviour {
 			Advertisement.Show(null, options);
 			
 			
-		}
+		} else if ( callback != null ) callback() ;
 		
 		#endif
 
 		#if UNITY_IOS
 
-		if (Advertisement.isShowing) return;
+		if (Advertisement.isShowing) { if ( callback != null ) callback() ; return; }
 		if (!Advertisement.isInitialized) 
 		{ Advertisement.Initialize(GameConstants.Instance.UnityAdsGameId_IOS, EnableTestAds); }
 
@@ -133,8 +133,8 @@ public partial class SEC_AdManager : MonoBehaviour {
 
 				if ( GameConstants.Instance.VidCoinRewardAmount > 0 ){
 
-				//CHECK AD AVAILABILITY
-				bool AdOK = Advertisement.isShowing ;
+				//CHECK AD WAS WATCHED TO THE END
+				bool AdOK = result == ShowResult.Finished ;
 
 				if ( AdOK )
 				{
@@ -153,7 +153,7 @@ public partial class SEC_AdManager : MonoBehaviour {
 			Advertisement.Show(null, options);
 			
 			
-		}
+		} else if ( callback != null ) callback() ;
 		#endif
 	}
 	}
@@ -216,7 +216,7 @@ public partial class SEC_AdManager : MonoBehaviour {
 		
 		#if UNITY_ANDROID
 
-		if (Advertisement.isShowing) return;
+		if (Advertisement.isShowing) { if ( callback != null ) callback() ; return; }
 		if (!Advertisement.isInitialized) 
 			{ Advertisement.Initialize(GameConstants.Instance.UnityAdsGameId_Android, EnableTestAds); }
 		
@@ -233,12 +233,12 @@ public partial class SEC_AdManager : MonoBehaviour {
 			Advertisement.Show(null, options);
 			
 			
-		}
+		} else if ( callback != null ) callback() ;
 			#endif
 
 		#if UNITY_IOS
 		
-		if (Advertisement.isShowing) return;
+		if (Advertisement.isShowing) { if ( callback != null ) callback() ; return; }
 		if (!Advertisement.isInitialized) 
 		{ Advertisement.Initialize(GameConstants.Instance.UnityAdsGameId_IOS , EnableTestAds); }
 		
@@ -257,7 +257,7 @@ public partial class SEC_AdManager : MonoBehaviour {
 			Advertisement.Show(null, options);
 			
 			
-		}
+		} else if ( callback != null ) callback() ;
 		
 		#endif
 

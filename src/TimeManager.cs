@@ -24,7 +24,7 @@ public class TimeManager : MonoBehaviour
 	{
 		if (Time.timeScale != TargetTimeScale)
 		{
-			float t = ((Time.time-LastEffectStartTime) / LastEffectDuration);
+			float t = ((Time.unscaledTime-LastEffectStartTime) / LastEffectDuration);
 			Time.timeScale = Mathf.Lerp(Time.timeScale, TargetTimeScale, t);
 		}
 	}
@@ -39,7 +39,7 @@ public class TimeManager : MonoBehaviour
 		}
 		TargetTimeScale = 1;
 		Time.timeScale = timescale;
-		LastEffectStartTime = Time.time;
+		LastEffectStartTime = Time.unscaledTime;
 		LastEffectDuration = duration;
 	}
 }

@@ -59,12 +59,12 @@ public class TutorialManager : MonoBehaviour
 			Debug.Log ("[TutorialManager] Won't show sequence " + name + " because user has seen it already and rewatch is set to false.");
 			return;
 		}
-		// Set user as has seen this sequence
-		SetUserHasSeenTutorialSequence (name);
 		foreach (TutorialSequence seq in AvailableSequences)
 		{
 			if (seq.name == name)
 			{
+				// Set user as has seen this sequence
+				SetUserHasSeenTutorialSequence (name);
 				CurrentSequence = seq;
 				CurrentSequence.StartSequence();
 				return;

@@ -94,6 +94,9 @@ public class CareTests : GameTest
 		Play("tap Water Bowl", "press Panel Drink/Water Action");
 		Assert.True(Shown("Cat/Happy Face"));
 		Assert.False(Shown("Cat/Sad Face"));
+		Play("wait 4", "press UIGameplayController ShowHUD", "tap Water Bowl", "press Panel Drink/Water Action", "wait 4");
+		Assert.False(Shown("Cat/Happy Face"));
+		Assert.True(Shown("Cat/Normal Face"));
 	}
 
 	[Fact]
@@ -114,6 +117,7 @@ public class CareTests : GameTest
 	public void FocusLostSavesAndSchedulesNotificationsAndFocusBackOrARestartLoadsItDecayedByTheTimeAway()
 	{
 		EnterRoom();
+		Cat.PetLevel = 3;
 		Play("focus off");
 		JsonNode saved = JsonNode.Parse(File.ReadAllText(Path.Combine(Folder, "ptdata.txt")));
 		float food = (float)saved["CurrentFoodLevel"], water = (float)saved["CurrentWaterLevel"], fun = (float)saved["CurrentFunLevel"];
@@ -136,6 +140,7 @@ public class CareTests : GameTest
 		Near(food - 4.5, Cat.CurrentFoodLevel);
 		Near(water - 9, Cat.CurrentWaterLevel);
 		Near(fun - 3.5, Cat.CurrentFunLevel);
+		Assert.Equal(3, Cat.PetLevel);
 	}
 
 	[Fact]

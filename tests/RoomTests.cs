@@ -108,7 +108,7 @@ public class RoomTests : GameTest
 		Assert.True(Body.GetBool("Caresse"));
 		Assert.True(Sound.isPlaying);
 		Assert.Equal("Purr", Sound.clip.name);
-		Assert.True(Cat.CurrentFunLevel > fun);
+		Assert.InRange(Cat.CurrentFunLevel, fun + 4, fun + 6);
 		Play("wait 0.2");
 		Assert.True(Shown("Panel HUD/Fun Gauge/Bar 5"));
 		Play("wait 1");

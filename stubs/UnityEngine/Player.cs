@@ -295,8 +295,9 @@ namespace UnityEngine
 
 		static void Forget(Component c)
 		{
-			c.destroyed = true;
 			MonoBehaviour b = c as MonoBehaviour;
+			if (b != null && b.awoken) Send(b, "OnDestroy");
+			c.destroyed = true;
 			if (b == null) return;
 			behaviours.Remove(b);
 			invocations.RemoveAll(i => i.Target == b);

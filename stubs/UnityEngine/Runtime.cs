@@ -70,12 +70,14 @@ namespace UnityEngine
 	{
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
+		public static float unscaledTime { get; private set; }
 		public static float timeScale = 1;
 
 		internal static void Reset()
 		{
 			time = 0;
 			deltaTime = 0;
+			unscaledTime = 0;
 			timeScale = 1;
 		}
 
@@ -83,6 +85,7 @@ namespace UnityEngine
 		{
 			deltaTime = seconds * timeScale;
 			time += deltaTime;
+			unscaledTime += seconds;
 		}
 	}
 
