@@ -148,7 +148,7 @@ public static class Host
 				{
 					values = m.GetParameters().Select((p, i) => Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
 				}
-				catch (FormatException)
+				catch (Exception e) when (e is FormatException || e is OverflowException || e is InvalidCastException)
 				{
 					return false;
 				}

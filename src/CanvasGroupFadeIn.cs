@@ -16,6 +16,7 @@ public class CanvasGroupFadeIn : MonoBehaviour {
 
 	Debug.LogError("[CanvasGroupFadeIn] Can't find CanvasGroup component. Aborting fadein.");
 	Destroy(this) ;
+	enabled = false ;
 
 	}
 

@@ -16,6 +16,7 @@ public class CanvasGroupFadeOut : MonoBehaviour {
 	
 	Debug.LogError("[CanvasGroupFadeOut] Can't find CanvasGroup component. Aborting fadeout.");
 	Destroy(this) ;
+	enabled = false ;
 
 	}
 

@@ -35,6 +35,7 @@ public class FollowGameObject : MonoBehaviour {
 		{
 		Debug.LogError("[FollowGameObject] No GameObject set to follow. Detroying this script.");
 		Destroy(this);
+		enabled = false;
 		}
 
 	

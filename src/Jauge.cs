@@ -31,7 +31,7 @@ public class Jauge : MonoBehaviour {
 	{
 		int FilledCount = FilledGameObjects.Count;
 
-		int stepWidth = ((int) (MaxValue - MinValue))/ FilledCount;
+		float stepWidth = (MaxValue - MinValue)/ FilledCount;
 		float nbStepFilled = (CurrentValue - MinValue) / stepWidth;
 
 		for (int i = 0 ; i <= FilledCount - 1 ; i++)

@@ -13,8 +13,8 @@ public class LeanTweenScale : MonoBehaviour {
 
 		if (Loop)
 		{
-			InvokeRepeating("DoScaling", 0.0f, Duration);
-			InvokeRepeating("RevertInstantly", Duration + 0.10f, Duration);
+			InvokeRepeating("DoScaling", 0.0f, Duration + 0.20f);
+			InvokeRepeating("RevertInstantly", Duration + 0.10f, Duration + 0.20f);
 		}
 		else
 		{

@@ -13,6 +13,9 @@ public class MultiLangText : MonoBehaviour {
         if (string.IsNullOrEmpty(EN)) {
             EN = m_Text.text;
         }
+        if (string.IsNullOrEmpty(FR)) {
+            FR = m_Text.text;
+        }
     }
 
     // Use this for initialization

@@ -6,7 +6,9 @@ using UnityEngine;
 public class RateButton : MonoBehaviour {
 
     public void GoToGamePage() {
-        GoogleAnalytics.Client.SendEventHit("OptionBanner", "Rate", GameConstants.Instance.GameName);
+        if (GameConstants.Instance != null) {
+            GoogleAnalytics.Client.SendEventHit("OptionBanner", "Rate", GameConstants.Instance.GameName);
+        }
         if (GameConstants.Instance != null && UserIntel.Instance != null) {
             UserIntel.Instance.PlayerRatedGame();
             Application.OpenURL(GameConstants.Instance.Get8secUrl);

@@ -51,6 +51,7 @@ public class ScreenshotButton : MonoBehaviour
 
 		int width = Screen.width;
 		int height = Screen.height;
+		Destroy(tex);
 		tex = new Texture2D( width, height, TextureFormat.RGB24, false );
 		// Read screen contents into the texture
 		tex.ReadPixels(new Rect(0, 0, width, height), 0, 0);

@@ -5,7 +5,7 @@ public class ScreenshotManager : MonoBehaviour {
     private const string Screenshot_Suffix = "screenshot";
 
     private static string GetFileName() {
-        string name = GameConstants.Instance.GameName.Replace(" ", string.Empty) + "_screenshot_" + System.DateTime.Now.ToShortDateString();
+        string name = GameConstants.Instance.GameName.Replace(" ", string.Empty) + "_screenshot_" + System.DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss") + ".png";
         return name;
     }
 

@@ -45,7 +45,10 @@ public class StarsWidget : MonoBehaviour {
 			if (GameManager.Instance.CurrentLevel != null)
 				LevelId = GameManager.Instance.CurrentLevel.id;
 			else
+			{
 				Debug.LogError("[StarsWidget] Can't find CurrentLevel in GameManager");
+				return;
+			}
 
 			Score = UserProgression.GetScoreForLevel( PackId, LevelId);
 

@@ -14,6 +14,7 @@ public class TakeScreenShot : MonoBehaviour
 		renderedTexture.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
 		RenderTexture.active = null;
 		Camera.main.targetTexture = null;
+		Destroy(screenTexture);
 
 		return renderedTexture;
     }

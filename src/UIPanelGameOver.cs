@@ -110,7 +110,7 @@ public class UIPanelGameOver : UIPanel {
 
     public void ShowBannerCrossPromoSame() {
         HideOptionBanner();
-        GoogleAnalytics.Client.SendEventHit("OptionBanner", "CrossPromoLike", "Speed Loop");
+        GoogleAnalytics.Client.SendEventHit("OptionBanner", "CrossPromoSame", "Speed Loop");
         BannerCrossSame.SetActive(true);
         ShowOptionBanner();
     }

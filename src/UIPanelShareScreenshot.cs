@@ -19,6 +19,7 @@ public class UIPanelShareScreenshot : UIPanel {
 
     public override void ShowScreen() {
         base.ShowScreen();
+        Destroy(m_ImageDisplayingTexture.sprite);
         m_ImageDisplayingTexture.sprite = Sprite.Create((Texture2D)m_TextureToShare, new Rect(0.0f, 0.0f, m_TextureToShare.width, m_TextureToShare.height), new Vector2(0.5f, 0.5f));
         if(flashAnimation != null) {
             flashAnimation.Play();

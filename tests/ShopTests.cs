@@ -21,6 +21,8 @@ public class ShopTests : GameTest
 	public void ACategoryOpensAndASelectorIsBoughtChosenSavedAndPutBackAfterARestart()
 	{
 		EnterRoom();
+		Play("press UIGameplayController ShowShopCategory 99999999999");
+		Assert.Contains("? can't read: press UIGameplayController ShowShopCategory 99999999999", Log());
 		Play("press UIGameplayController ShowShop", "press UIGameplayController ShowShopCategory 2");
 		Assert.True(Shown("Panel Shop Category/Accessories"));
 		Assert.False(Shown("Panel Shop Category/Cat Color"));
@@ -142,6 +144,9 @@ public class ShopTests : GameTest
 		Assert.Equal(620, Balance);
 		Assert.True(Shown("Panel Share Screenshot/Shared Message"));
 		Assert.False(Shown("Panel Share Screenshot/Share Facebook"));
+
+		ScreenshotManager.TakeUnityNativeScreenshot();
+		Assert.Matches(@"CaptureScreenshot MyCuteCat_screenshot_\d{4}-\d\d-\d\d_\d\d-\d\d-\d\d\.png", Log());
 	}
 
 	[Fact]

@@ -287,7 +287,12 @@ namespace UnityEngine
 				objects.Remove(g);
 				return;
 			}
-			Component component = (Component)o;
+			Component component = o as Component;
+			if (component == null)
+			{
+				o.destroyed = true;
+				return;
+			}
 			if (component is MonoBehaviour b && b.gameObject.activeInHierarchy) Disable(b);
 			component.gameObject.components.Remove(component);
 			Forget(component);
