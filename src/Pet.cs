@@ -655,9 +655,9 @@ public class Pet : ContinuousInteractable
 			JSONObject obj = new JSONObject();
 			
 			//Val
-			obj.AddField("LastFoodDate", LastFoodDate.ToString ("O"));
-			obj.AddField("LastWaterDate", LastWaterDate.ToString ("O"));
-			obj.AddField("LastFunDate", LastFunDate.ToString ("O"));
+			obj.AddField("LastFoodDate", LastFoodDate.ToString (FMT));
+			obj.AddField("LastWaterDate", LastWaterDate.ToString (FMT));
+			obj.AddField("LastFunDate", LastFunDate.ToString (FMT));
 			obj.AddField("CurrentFoodLevel", CurrentFoodLevel);
 			obj.AddField("CurrentFunLevel", CurrentFunLevel);
 			obj.AddField("CurrentWaterLevel", CurrentWaterLevel);

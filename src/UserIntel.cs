@@ -44,7 +44,7 @@ public class UserIntel : Singleton<UserIntel>
 	public DateTime FirstSessionDateTime
 	{
 		get{
-			string str = PlayerPrefs.GetString(Key_FirstSessionDateTime, System.DateTime.Now.ToString ("O"));
+			string str = PlayerPrefs.GetString(Key_FirstSessionDateTime, System.DateTime.Now.ToString (FMT));
 
 			DateTime dt = DateTime.ParseExact(str, FMT, System.Globalization.CultureInfo.InvariantCulture);
 
@@ -145,7 +145,7 @@ public class UserIntel : Singleton<UserIntel>
 		{
 			Debug.Log("[UserIntel] User is a returning user.");
 		}else{
-			string str = System.DateTime.Now.ToString ("O");
+			string str = System.DateTime.Now.ToString (FMT);
 			PlayerPrefs.SetString(Key_FirstSessionDateTime, str);
 		}
 	}
