@@ -5,7 +5,7 @@ public class ScreenshotManager : MonoBehaviour {
     private const string Screenshot_Suffix = "screenshot";
 
     private static string GetFileName() {
-        string name = GameConstants.Instance.GameName.Replace(" ", string.Empty) + "_screenshot_" + System.DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss") + ".png";
+        string name = GameConstants.Instance.GameName.Replace(" ", string.Empty) + "_" + Screenshot_Suffix + "_" + System.DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss") + ".png";
         return name;
     }
 
