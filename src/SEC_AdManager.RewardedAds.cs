@@ -36,10 +36,9 @@ public partial class SEC_AdManager : MonoBehaviour {
         Debug.Log("[VidCoin] View disappeared");
 
         VidCoin.VCStatusCode viewStatus = (VidCoin.VCStatusCode)viewInfo["statusCode"];
-        int eventValue = 0;
-        eventValue = (int)viewStatus;
+        int eventValue = (int)viewStatus;
 
-        switch( (VidCoin.VCStatusCode) viewInfo["statusCode"] ){
+        switch( viewStatus ){
             case VidCoin.VCStatusCode.VALIDATED_LOCALLY:
                 Debug.Log( "[VidCoin] Locally Validated the view." );
                 GoogleAnalytics.Client.SendEventHit("Ad", "VidCoin", "Validated Locally", eventValue);
@@ -59,10 +58,9 @@ public partial class SEC_AdManager : MonoBehaviour {
         Debug.Log( "[VidCoin] Received response from server." );
 
         VidCoin.VCStatusCode viewStatus = (VidCoin.VCStatusCode)viewInfo["statusCode"];
-        int eventValue = 0;
-        eventValue = (int)viewStatus;
+        int eventValue = (int)viewStatus;
 
-        switch( (VidCoin.VCStatusCode) viewInfo["statusCode"] ){
+        switch( viewStatus ){
             case VidCoin.VCStatusCode.VALIDATED_BY_SERVER:
                 Debug.Log( "[VidCoin] VidCoin validated the view." );
 
